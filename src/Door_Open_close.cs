@@ -1,0 +1,18 @@
+using UnityEngine;
+
+/// <summary>
+/// Placeholder with no behaviour.
+/// </summary>
+public class Door_Open_close : MonoBehaviour
+{
+    // Start is called before the first frame update
+    void Start()
+    {
+    }
+
+    // Update is called once per frame
+    void Update()
+    {
+        
+    }
+}

@@ -1,0 +1,34 @@
+using UnityEngine;
+
+public class Spawn_slime : MonoBehaviour
+{   
+    public  GameObject King;
+    public Transform KingLoc;
+    public GameObject slimeprefab;
+    public GameObject Slimeclone;
+
+    // Start is called before the first frame update
+    void Start()
+    {
+        
+
+
+    }
+
+    // Update is called once per frame
+    void Update()
+    {
+        // Checked every frame; once King is gone this spawns a new slime each frame while King
+        // stays null.
+        if(King==null){
+            Debug.Log("King has died");
+            Spawn();
+        }
+    }
+
+    void Spawn(){
+        // KingLoc must outlive King or this throws.
+        Slimeclone=Instantiate(slimeprefab,KingLoc.transform.position , KingLoc.rotation);
+        
+    }
+}
