@@ -288,16 +288,14 @@ public class PlayerCon_V2 : MonoBehaviour
             if((Input.GetKeyDown(KeyCode.LeftArrow) || Input.GetKeyDown(KeyCode.A))){
                 if (wallleft == true){
                     rid.velocity = new Vector2(-wallside, rid.velocity.y + walljump);
-                    // Scale here is ±1, not ±scale as in running, so the sprite size changes after
-                    // a wall jump.
-                    transform.localScale = new Vector3(-1,1,1);
+                    transform.localScale = new Vector3(-1*scale,1 * scale,1);
                     wallleft = false;
                 }
             }
             else if(Input.GetKeyDown(KeyCode.RightArrow) || Input.GetKeyDown(KeyCode.D)){
                 if(wallright == true){
                     rid.velocity = new Vector2(wallside, rid.velocity.y + walljump);
-                    transform.localScale = new Vector3(1,1,1);
+                    transform.localScale = new Vector3(1*scale,1 * scale,1);
                     wallright = false;
                 }
             }
