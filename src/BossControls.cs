@@ -16,9 +16,7 @@ public class BossControls : MonoBehaviour
     public float Ticktime;
     void Start()
     {
-        // Both fields point at this object's own transform, so the positions compared in Walk are
-        // always equal.
-        Player = GetComponent<Transform>();
+        Player = GameObject.Find("Player").GetComponent<Transform>();
         Boss = GetComponent<Transform>();
         rid = GetComponent<Rigidbody2D>();
     }

@@ -19,13 +19,12 @@ public class Changedirections : MonoBehaviour
     // Update is called once per frame
     void Update()
     {
+        left();
         if(goleft){
-            trans.Rotate(0,0,0);
+            trans.rotation = Quaternion.Euler(0,0,0);
         }
         else{
-            // Rotate is relative, so this adds another 180 degrees of yaw every frame the flag is
-            // false.
-            trans.Rotate(0,180,0);
+            trans.rotation = Quaternion.Euler(0,180,0);
         }
     }
 

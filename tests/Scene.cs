@@ -18,4 +18,12 @@ public abstract class Scene
         Input.Hold(keys);
         for (int i = 0; i < frames; i++) Engine.Frame(0.02f);
     }
+
+    // Active objects of that name, renamed as they are counted.
+    protected static int Count(string name)
+    {
+        int n = 0;
+        for (GameObject go; (go = GameObject.Find(name)) != null; n++) go.name = "counted";
+        return n;
+    }
 }

@@ -147,7 +147,7 @@ namespace UnityEngine
                 bool had = previous.TryGetValue(pair.Key, out bool wasTrigger) && wasTrigger == pair.Value;
                 if (!had && previous.ContainsKey(pair.Key)) Message(pair.Key, wasTrigger, "Exit");
                 if (!had) Message(pair.Key, pair.Value, "Enter");
-                else if (pair.Value) Message(pair.Key, true, "Stay");
+                if (pair.Value) Message(pair.Key, true, "Stay");
             }
             foreach (var pair in previous)
                 if (!now.ContainsKey(pair.Key)) Message(pair.Key, pair.Value, "Exit");
