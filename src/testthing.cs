@@ -6,7 +6,7 @@ using UnityEngine;
 public class Testthing : MonoBehaviour
 {
     GameObject platform;
-    GameObject obj;
+    public GameObject obj;
     
     private Transform anchor;
     private Transform platferm;
@@ -16,7 +16,6 @@ public class Testthing : MonoBehaviour
     // Start is called before the first frame update
     void Start()
     {
-        // obj is never assigned in this class, so it must be set before this runs.
         platform = obj.transform.parent.gameObject;
         anchor = GetComponent<Transform>();
         platferm = platform.GetComponent<Transform>();
