@@ -10,6 +10,10 @@ public abstract class Scene
     {
         Engine.Unload();
         Input.Hold();
+        Engine.Frame(0);
+        Engine.Frame(0);
+        Engine.Unload();
+        Time.timeScale = 1;
         Pause_menu.isMenuShowing = false;
     }
 

@@ -46,8 +46,6 @@ namespace UnityEngine
         {
             foreach (GameObject go in objects.ToArray()) Remove(go);
             started = false;
-            Time.timeScale = 1;
-            Physics2D.ignored.Clear();
         }
 
         static void Remove(GameObject go)

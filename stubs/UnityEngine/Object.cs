@@ -78,7 +78,7 @@ namespace UnityEngine
         internal readonly List<Component> components = new List<Component>();
         public string tag = "Untagged";
         public int layer;
-        public bool activeSelf = true;
+        public bool activeSelf { get; internal set; } = true;
         public Transform transform { get; }
 
         public GameObject(string name = "New Game Object")
@@ -89,7 +89,7 @@ namespace UnityEngine
             Engine.objects.Add(this);
         }
 
-        public bool activeInHierarchy => activeSelf && !destroyed && (transform.parent == null || transform.parent.gameObject.activeInHierarchy);
+        internal bool activeInHierarchy => activeSelf && !destroyed && (transform.parent == null || transform.parent.gameObject.activeInHierarchy);
         public void SetActive(bool value) => activeSelf = value;
 
         /// <summary>Finds an active object by name.</summary>
@@ -149,8 +149,8 @@ namespace UnityEngine
     {
         internal Transform parentTransform;
         internal readonly List<Transform> children = new List<Transform>();
-        public Vector3 localPosition;
-        public Quaternion localRotation = Quaternion.identity;
+        internal Vector3 localPosition;
+        internal Quaternion localRotation = Quaternion.identity;
         public Vector3 localScale = Vector3.one;
 
         public Vector3 position

@@ -66,16 +66,15 @@ namespace UnityEngine
 
     public class Collision2D
     {
-        public Collider2D collider;
+        internal Collider2D collider;
         public Transform transform => collider.transform;
-        public GameObject gameObject => collider.gameObject;
     }
 
     public static class Physics2D
     {
         internal const float gravity = -9.81f;
         const float Touch = 1e-4f;
-        internal static readonly HashSet<(Collider2D, Collider2D)> ignored = new HashSet<(Collider2D, Collider2D)>();
+        static readonly HashSet<(Collider2D, Collider2D)> ignored = new HashSet<(Collider2D, Collider2D)>();
         static Dictionary<(Collider2D, Collider2D), bool> contacts = new Dictionary<(Collider2D, Collider2D), bool>();
 
         public static void IgnoreCollision(Collider2D a, Collider2D b)
