@@ -5,8 +5,6 @@ using static Level;
 
 public class EnemyTests : Scene
 {
-    static Vector2 Velocity(Component c) => c.GetComponent<Rigidbody2D>().velocity;
-
     [Fact]
     public void SlimeHopsAtThePlayerHurtsItOnceTurnsOnLayerNineAndDies()
     {

@@ -4,13 +4,11 @@ using static Level;
 
 public class PlatformTests : Scene
 {
-    static Rigidbody2D Crate(float x, float y)
+    static void JumpsOffToCharacter(PlayerCon_V2 player)
     {
-        GameObject crate = Make("Crate", x, y);
-        Box(crate, 1, 1);
-        Rigidbody2D body = crate.AddComponent<Rigidbody2D>();
-        body.gravityScale = 0;
-        return body;
+        player.GetComponent<Rigidbody2D>().velocity = new Vector2(0, 5);
+        Run(2);
+        Assert.Same(GameObject.Find("Character").transform, player.transform.parent);
     }
 
     static Transform Moving(float speed)
@@ -46,9 +44,7 @@ public class PlatformTests : Scene
         Run(50);
         Assert.Same(platform, player.transform.parent);
         Assert.Equal(1, player.transform.position.x, 2);
-        player.GetComponent<Rigidbody2D>().velocity = new Vector2(0, 5);
-        Run(2);
-        Assert.Same(GameObject.Find("Character").transform, player.transform.parent);
+        JumpsOffToCharacter(player);
     }
 
     [Fact]
@@ -67,9 +63,7 @@ public class PlatformTests : Scene
         platform.transform.position = new Vector3(1, -1, 0);
         Run(1);
         Assert.Equal(1, player.transform.position.x, 3);
-        player.GetComponent<Rigidbody2D>().velocity = new Vector2(0, 5);
-        Run(2);
-        Assert.Same(GameObject.Find("Character").transform, player.transform.parent);
+        JumpsOffToCharacter(player);
     }
 
     [Fact]

@@ -15,8 +15,6 @@ public class PlayerTests : Scene
         return player;
     }
 
-    static Vector2 Velocity(Component c) => c.GetComponent<Rigidbody2D>().velocity;
-
     [Fact]
     public void RunsUpToTheSpeedLimitFacingTheWayItGoes()
     {

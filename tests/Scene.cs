@@ -23,6 +23,18 @@ public abstract class Scene
         for (int i = 0; i < frames; i++) Engine.Frame(0.02f);
     }
 
+    protected static Vector2 Velocity(Component c) => c.GetComponent<Rigidbody2D>().velocity;
+
+    /// <summary>A 1×1 solid body that gravity leaves alone.</summary>
+    protected static Rigidbody2D Crate(float x, float y)
+    {
+        GameObject crate = Level.Make("Crate", x, y);
+        Level.Box(crate, 1, 1);
+        Rigidbody2D body = crate.AddComponent<Rigidbody2D>();
+        body.gravityScale = 0;
+        return body;
+    }
+
     // Active objects of that name, renamed as they are counted.
     protected static int Count(string name)
     {

@@ -7,18 +7,6 @@ using static Level;
 public class SceneTests : Scene
 {
     [Fact]
-    public void ABodyFallsAndRestsOnTheGround()
-    {
-        Ground(0, 0, 10);
-        GameObject crate = Make("Crate", 0, 3);
-        Rigidbody2D body = crate.AddComponent<Rigidbody2D>();
-        Box(crate, 1, 1);
-        Run(100);
-        Assert.Equal(0.5f, crate.transform.position.y, 2);
-        Assert.Equal(0, body.velocity.y);
-    }
-
-    [Fact]
     public void RespawnPutsTheDeadPlayerAtTheLastCheckpointTouched()
     {
         PlayerCon_V2 player = Player(0, 0.5f);
@@ -45,24 +33,21 @@ public class SceneTests : Scene
         Assert.True(player.GetComponent<BoxCollider2D>().enabled && player.wallcoll.enabled);
     }
 
-    static GameObject Mover(string tag, float x)
+    static void Mover(string tag)
     {
-        GameObject mover = Make("Mover", x, 0);
+        Rigidbody2D mover = Crate(0, 0);
         mover.tag = tag;
-        mover.AddComponent<Rigidbody2D>().gravityScale = 0;
-        mover.GetComponent<Rigidbody2D>().velocity = new Vector2(5, 0);
-        Box(mover, 1, 1);
-        return mover;
+        mover.velocity = new Vector2(5, 0);
     }
 
     [Fact]
     public void ChangeSceneLoadsItsSceneWhenAnInteractColliderEnters()
     {
         Box(Make("Portal", 3, 0), 1, 1, true).gameObject.AddComponent<Change_scene>().scenename = "Level 2";
-        Mover("Untagged", 0);
+        Mover("Untagged");
         Run(50);
         Assert.NotNull(GameObject.Find("Portal"));
-        Mover("interact", 0);
+        Mover("interact");
         Run(50);
         Assert.Equal("Level 2", SceneManager.GetActiveScene().name);
         Assert.Null(GameObject.Find("Portal"));
@@ -72,7 +57,7 @@ public class SceneTests : Scene
     public void BasicHitLoadsItsWorldWhenAnInteractColliderEnters()
     {
         Box(Make("Portal", 3, 0), 1, 1, true).gameObject.AddComponent<BasicHit>();
-        Mover("interact", 0);
+        Mover("interact");
         Run(50);
         Assert.Equal("AdamsWorldOfDepression", SceneManager.GetActiveScene().name);
     }

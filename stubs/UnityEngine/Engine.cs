@@ -24,7 +24,7 @@ namespace UnityEngine
             foreach (MonoBehaviour mb in Behaviours()) Awake(mb);
             started = true;
             foreach (MonoBehaviour mb in Behaviours())
-                if (mb.enabled && !mb.started && !mb.destroyed) { mb.started = true; Call(mb, "Start", null); }
+                if (mb.enabled && !mb.started && mb.gameObject.activeInHierarchy) { mb.started = true; Call(mb, "Start", null); }
             if (Time.deltaTime > 0)
             {
                 foreach (MonoBehaviour mb in Behaviours()) if (mb.enabled) Call(mb, "FixedUpdate", null);
@@ -91,7 +91,7 @@ namespace UnityEngine
                     if (candidate.Name == name && candidate.GetParameters().Length <= 1) m = candidate;
                 methods[(mb.GetType(), name)] = m;
             }
-            if (m == null || mb.destroyed) return;
+            if (m == null || !mb.gameObject.activeInHierarchy) return;
             try { m.Invoke(mb, m.GetParameters().Length == 0 ? null : new[] { arg }); }
             catch (TargetInvocationException e) { ExceptionDispatchInfo.Capture(e.InnerException).Throw(); }
         }
