@@ -21,16 +21,16 @@ namespace UnityEngine
         {
             Input.NextFrame();
             Time.deltaTime = seconds * Time.timeScale;
-            foreach (MonoBehaviour mb in Behaviours()) Awake(mb);
+            foreach (MonoBehaviour mb in Active<MonoBehaviour>()) Awake(mb);
             started = true;
-            foreach (MonoBehaviour mb in Behaviours())
+            foreach (MonoBehaviour mb in Active<MonoBehaviour>())
                 if (mb.enabled && !mb.started && mb.gameObject.activeInHierarchy) { mb.started = true; Call(mb, "Start", null); }
             if (Time.deltaTime > 0)
             {
-                foreach (MonoBehaviour mb in Behaviours()) if (mb.enabled) Call(mb, "FixedUpdate", null);
+                foreach (MonoBehaviour mb in Active<MonoBehaviour>()) if (mb.enabled) Call(mb, "FixedUpdate", null);
                 Physics2D.Step(Time.deltaTime);
             }
-            foreach (MonoBehaviour mb in Behaviours()) if (mb.enabled) Call(mb, "Update", null);
+            foreach (MonoBehaviour mb in Active<MonoBehaviour>()) if (mb.enabled) Call(mb, "Update", null);
             foreach (Object o in toDestroy.ToArray()) if (o is GameObject go) Remove(go);
             toDestroy.Clear();
             if (sceneToLoad != null)
@@ -57,19 +57,19 @@ namespace UnityEngine
             objects.Remove(go);
         }
 
-        // Scripts of active objects, in the order they were made.
-        static List<MonoBehaviour> Behaviours()
+        // Components of active objects, in the order they were made.
+        internal static List<T> Active<T>()
         {
-            var list = new List<MonoBehaviour>();
+            var list = new List<T>();
             foreach (GameObject go in objects)
                 if (go.activeInHierarchy)
-                    foreach (Component c in go.components) if (c is MonoBehaviour mb) list.Add(mb);
+                    foreach (Component c in go.components) if (c is T t) list.Add(t);
             return list;
         }
 
         internal static void Awake(MonoBehaviour mb)
         {
-            if (mb.awoken || mb.destroyed || !mb.gameObject.activeInHierarchy) return;
+            if (mb.awoken || !mb.gameObject.activeInHierarchy) return;
             mb.awoken = true;
             Call(mb, "Awake", null);
         }

@@ -23,9 +23,8 @@ namespace UnityEngine
 
         public static T FindObjectOfType<T>() where T : Object
         {
-            foreach (GameObject go in Engine.objects.ToArray())
-                if (go.activeInHierarchy && go.GetComponent<T>() is T found) return found;
-            return null;
+            List<T> found = Engine.Active<T>();
+            return found.Count > 0 ? found[0] : null;
         }
 
         /// <summary>Copies a game object with its components, their fields and its children, as an active
@@ -44,7 +43,7 @@ namespace UnityEngine
                         if (f.GetValue(o) is Object v && map.TryGetValue(v, out Object mapped)) f.SetValue(o, mapped);
             }
             foreach (Object o in map.Values)
-                if (o is MonoBehaviour mb && mb.gameObject.activeInHierarchy) Engine.Awake(mb);
+                if (o is MonoBehaviour mb) Engine.Awake(mb);
             return (T)(Object)copy;
         }
 
@@ -106,7 +105,7 @@ namespace UnityEngine
             if (typeof(T) == typeof(Rigidbody2D) && GetComponent<Rigidbody2D>() != null) return null;
             var c = new T { gameObject = this };
             components.Add(c);
-            if (Engine.started && c is MonoBehaviour mb && activeInHierarchy) Engine.Awake(mb);
+            if (Engine.started && c is MonoBehaviour mb) Engine.Awake(mb);
             return c;
         }
 

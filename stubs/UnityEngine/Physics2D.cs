@@ -96,20 +96,12 @@ namespace UnityEngine
             return null;
         }
 
-        static List<Collider2D> Colliders()
-        {
-            var list = new List<Collider2D>();
-            foreach (GameObject go in Engine.objects)
-                if (go.activeInHierarchy)
-                    foreach (Component c in go.components) if (c is Collider2D col && col.enabled) list.Add(col);
-            return list;
-        }
+        static List<Collider2D> Colliders() => Engine.Active<Collider2D>().FindAll(c => c.enabled);
 
         /// <summary>Moves the bodies, pushes solid pairs apart, then sends the trigger and collision messages.</summary>
         internal static void Step(float dt)
         {
-            foreach (GameObject go in Engine.objects.ToArray())
-                if (go.activeInHierarchy && go.GetComponent<Rigidbody2D>() is Rigidbody2D rb) rb.Step(dt);
+            foreach (Rigidbody2D body in Engine.Active<Rigidbody2D>()) body.Step(dt);
 
             List<Collider2D> cols = Colliders();
             var now = new Dictionary<(Collider2D, Collider2D), bool>();
