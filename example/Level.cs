@@ -9,6 +9,7 @@ public static class Level
     {
         var go = new GameObject(name);
         go.transform.parent = parent;
+        go.transform.localScale = new Vector3(1, 1, 1);
         go.transform.position = new Vector3(x, y, 0);
         return go;
     }

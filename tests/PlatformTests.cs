@@ -9,6 +9,7 @@ public class PlatformTests : Scene
         player.GetComponent<Rigidbody2D>().velocity = new Vector2(0, 5);
         Run(2);
         Assert.Same(GameObject.Find("Character").transform, player.transform.parent);
+        Assert.Equal(new Vector2(2, 2), (Vector2)player.transform.lossyScale);
     }
 
     static Transform Moving(float speed)
@@ -17,7 +18,8 @@ public class PlatformTests : Scene
         mover.AddComponent<MovingPlatform>().speed = speed;
         Make("End Point", 1, -0.25f, mover.transform);
         GameObject platform = Make("Platform", 0, -0.25f, mover.transform);
-        Box(platform, 4, 0.5f);
+        platform.transform.localScale = new Vector3(5, 0.5f, 1);
+        Box(platform, 1, 1);
         return platform.transform;
     }
 
@@ -41,8 +43,12 @@ public class PlatformTests : Scene
         PlayerCon_V2 player = Player(0, 0.5f);
         Transform platform = Moving(1);
         platform.gameObject.AddComponent<MakePlayerChild>();
-        Run(50);
-        Assert.Same(platform, player.transform.parent);
+        for (int i = 0; i < 50; i++)
+        {
+            Run(1);
+            Assert.Same(platform, player.transform.parent);
+            Assert.Equal(new Vector3(2, 2, 1), player.transform.lossyScale);
+        }
         Assert.Equal(1, player.transform.position.x, 2);
         JumpsOffToCharacter(player);
     }

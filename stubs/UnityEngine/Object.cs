@@ -167,17 +167,20 @@ namespace UnityEngine
         public Vector3 lossyScale => parentTransform == null ? localScale : Vector3.Scale(parentTransform.lossyScale, localScale);
         public Vector3 right => rotation * Vector3.right;
 
-        /// <summary>Setting the parent keeps the world position.</summary>
+        /// <summary>Setting the parent keeps the world position, rotation and scale.</summary>
         public Transform parent
         {
             get => parentTransform;
             set
             {
-                Vector3 world = position;
+                Vector3 world = position, scale = lossyScale, by = value == null ? Vector3.one : value.lossyScale;
+                Quaternion turn = rotation;
                 parentTransform?.children.Remove(this);
                 parentTransform = value;
                 value?.children.Add(this);
                 position = world;
+                rotation = turn;
+                localScale = new Vector3(Div(scale.x, by.x), Div(scale.y, by.y), Div(scale.z, by.z));
             }
         }
 
