@@ -32,16 +32,14 @@ public class BossControls : MonoBehaviour
     void Walk(float playerX, float boss){
         if(playerX < boss){
             Ticktime = walktime;
-            // This loop runs within one frame, and deltaTime stays constant within it, so velocity
-            // is set repeatedly to the same value before the frame ends.
-            while(Ticktime > 0){
+            if(Ticktime > 0){
                 rid.velocity = new Vector2((-walkspeed),rid.velocity.y);
                 Ticktime -= Time.deltaTime;
             }
         }
         if(playerX > boss){
             Ticktime = walktime;
-            while(Ticktime > 0){
+            if(Ticktime > 0){
                 rid.velocity = new Vector2(walkspeed,rid.velocity.y);
                 Ticktime -= Time.deltaTime;
             }

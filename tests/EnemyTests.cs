@@ -209,6 +209,9 @@ public class EnemyTests : Scene
         Run(2);
         Assert.Equal(3, Velocity(a).x);
         Assert.Equal(3, Velocity(b).x);
+        Time.timeScale = 0;
+        Run(1);
+        Time.timeScale = 1;
         player.transform.position = new Vector3(-5, 0.5f, 0);
         Run(5);
         Assert.Equal(-3, Velocity(a).x);
