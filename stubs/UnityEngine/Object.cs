@@ -173,14 +173,14 @@ namespace UnityEngine
             get => parentTransform;
             set
             {
-                Vector3 world = position, scale = lossyScale, by = value == null ? Vector3.one : value.lossyScale;
+                Vector3 world = position, scale = lossyScale;
                 Quaternion turn = rotation;
                 parentTransform?.children.Remove(this);
                 parentTransform = value;
                 value?.children.Add(this);
                 position = world;
                 rotation = turn;
-                localScale = new Vector3(Div(scale.x, by.x), Div(scale.y, by.y), Div(scale.z, by.z));
+                localScale = value == null ? scale : Div(scale, value.lossyScale);
             }
         }
 
@@ -203,8 +203,9 @@ namespace UnityEngine
         Vector3 InverseTransformPoint(Vector3 world)
         {
             Vector3 p = Quaternion.Inverse(localRotation) * ((parentTransform == null ? world : parentTransform.InverseTransformPoint(world)) - localPosition);
-            return new Vector3(Div(p.x, localScale.x), Div(p.y, localScale.y), Div(p.z, localScale.z));
+            return Div(p, localScale);
         }
+        static Vector3 Div(Vector3 a, Vector3 b) => new Vector3(Div(a.x, b.x), Div(a.y, b.y), Div(a.z, b.z));
         static float Div(float a, float b) => b == 0 ? 0 : a / b;
     }
 }
