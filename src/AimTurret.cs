@@ -50,6 +50,12 @@ public class AimTurret : MonoBehaviour
     // Update is called once per frame
     void Update()
     {
+        // The stopwatch runs on wall time, so it is held while the game is paused.
+        if(Time.timeScale == 0){
+            reloadTimer.Stop();
+            return;
+        }
+        reloadTimer.Start();
         turretX = rBody.transform.position.x;
         turretY = rBody.transform.position.y;
         turretZ = rBody.transform.rotation.z;

@@ -136,7 +136,7 @@ public class Boss1Controller : MonoBehaviour
                 timemanipulator = time + timestoppedatwall;
             }
         }
-        else if(timemanipulator < pausetimer && timemanipulator == 0){
+        else if(timemanipulator < pausetimer && timemanipulator <= 0){
             timemanipulator = time;
         }
 

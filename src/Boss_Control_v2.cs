@@ -37,9 +37,8 @@ public class Boss_Control_v2 : MonoBehaviour
             // After the walk time runs out, a fixed rightward velocity of 20 is set, with vertical
             // speed zeroed.
             rid.velocity = new Vector2(20,0);
+            return;
         }
-        // Runs unconditionally after the checks above, so its horizontal velocity replaces the one
-        // just set while the boss and player x differ.
         Walk(playerX, BossX);
     }
     void Walk(float playerX, float boss){

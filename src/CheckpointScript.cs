@@ -16,8 +16,7 @@ public class CheckpointScript : MonoBehaviour
     {
         player = GameObject.Find("Player");
         currentCheckpoint = GameObject.Find("Checkpoint");
-        // Adds another Rigidbody2D to the player on every start.
-        rid = GameObject.Find("Player").AddComponent<Rigidbody2D>();
+        rid = GameObject.Find("Player").GetComponent<Rigidbody2D>();
     }
 
     void Awake() {

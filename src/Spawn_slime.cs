@@ -18,11 +18,11 @@ public class Spawn_slime : MonoBehaviour
     // Update is called once per frame
     void Update()
     {
-        // Checked every frame; once King is gone this spawns a new slime each frame while King
-        // stays null.
+        // Once King is gone this spawns one slime and turns itself off.
         if(King==null){
             Debug.Log("King has died");
             Spawn();
+            enabled = false;
         }
     }
 

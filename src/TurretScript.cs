@@ -40,6 +40,12 @@ public class TurretScript : MonoBehaviour
     // Update is called once per frame
     void Update()
     {
+        // The stopwatch runs on wall time, so it is held while the game is paused.
+        if(Time.timeScale == 0) {
+            reloadTimer.Stop();
+            return;
+        }
+        reloadTimer.Start();
         if(IsEntityClose(player, turretRangeX, turretRangeY)) {
             // Reset happens on the frame after the last shot, so a full burst is burstAmount
             // shots.

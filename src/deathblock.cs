@@ -10,15 +10,14 @@ public class deathblock : MonoBehaviour
     }
 
     /// <summary>
-    /// Any trigger entry deals 100 damage to the player, whatever the collider's tag; the tag only
-    /// affects the log.
+    /// A trigger entry by the player deals it 100 damage.
     /// </summary>
     void OnTriggerEnter2D(Collider2D coll) {
 
         if(coll.gameObject.tag == "Player"){
             Debug.Log("on");
-        }
         
-        player.GetComponent<PlayerCon_V2>().Hurt(1, 100);
+            player.GetComponent<PlayerCon_V2>().Hurt(1, 100);
+        }
     }
 }

@@ -62,7 +62,7 @@ public class EnemyTests : Scene
     }
 
     [Fact]
-    public void SpawnerMakesASlimeAtKingLocEveryFrameOnceTheKingIsGone()
+    public void SpawnerMakesOneSlimeAtKingLocOnceTheKingIsGone()
     {
         Player(-8, 0.5f);
         GameObject prefab = Slime(0, 0).gameObject;
@@ -75,8 +75,10 @@ public class EnemyTests : Scene
         Assert.Null(spawner.Slimeclone);
         Object.Destroy(spawner.King);
         Run(3);
-        Assert.Equal(new Vector3(3, 4, 0), spawner.Slimeclone.transform.position);
-        Assert.Equal(2, Count("Slime"));
+        Vector3 at = spawner.Slimeclone.transform.position;
+        Assert.Equal(3, at.x);
+        Assert.Equal(4, at.y, 1);
+        Assert.Equal(1, Count("Slime"));
     }
 
     [Fact]
@@ -99,6 +101,14 @@ public class EnemyTests : Scene
         Assert.Equal(new Vector2(6, 0), Velocity(first));
         for (int i = 0; i < 3; i++) { Thread.Sleep(25); Run(1); }
         Assert.Equal(3, turret.transform.childCount);
+        Time.timeScale = 0;
+        Thread.Sleep(310);
+        Run(1);
+        Assert.Equal(3, turret.transform.childCount);
+        Time.timeScale = 1;
+        Thread.Sleep(310);
+        Run(1);
+        Assert.Equal(4, turret.transform.childCount);
     }
 
     [Fact]
@@ -118,6 +128,9 @@ public class EnemyTests : Scene
         Assert.Equal(v.x, v.y, 3);
         Assert.True(v.x > 4);
         for (int i = 0; i < 3; i++) { Thread.Sleep(25); Run(1); }
+        Time.timeScale = 0;
+        Thread.Sleep(60);
+        Run(1);
         Assert.Equal(3, Count("Bullet"));
     }
 
@@ -196,7 +209,7 @@ public class EnemyTests : Scene
     }
 
     [Fact]
-    public void BothSimpleBossesWalkTowardThePlayer()
+    public void BothSimpleBossesWalkTowardThePlayerAndTheSecondThenCharges()
     {
         PlayerCon_V2 player = Player(5, 0.5f);
         GameObject one = Make("Boss", 0, 0), two = Make("Boss", 0, 3);
@@ -204,7 +217,8 @@ public class EnemyTests : Scene
         two.AddComponent<Rigidbody2D>();
         BossControls a = one.AddComponent<BossControls>();
         Boss_Control_v2 b = two.AddComponent<Boss_Control_v2>();
-        a.walktime = b.walktime = 0.05f;
+        a.walktime = 0.05f;
+        b.walktime = 0.1f;
         a.walkspeed = b.walkspeed = 3;
         Run(2);
         Assert.Equal(3, Velocity(a).x);
@@ -213,9 +227,11 @@ public class EnemyTests : Scene
         Run(1);
         Time.timeScale = 1;
         player.transform.position = new Vector3(-5, 0.5f, 0);
-        Run(5);
+        Run(2);
         Assert.Equal(-3, Velocity(a).x);
-        Assert.Equal(new Vector2(-3, 0), Velocity(b));
+        Assert.Equal(-3, Velocity(b).x);
+        Run(2);
+        Assert.Equal(new Vector2(20, 0), Velocity(b));
     }
 
     [Fact]

@@ -218,7 +218,7 @@ public class PlatformTests : Scene
     }
 
     [Fact]
-    public void DeathblockHurtsThePlayerOnAnyEntry()
+    public void DeathblockKillsOnlyThePlayer()
     {
         PlayerCon_V2 player = Player(0, 0.5f);
         Sounds();
@@ -226,6 +226,9 @@ public class PlatformTests : Scene
         Box(Make("Lava", 5, 0.5f), 1, 1, true).gameObject.AddComponent<deathblock>();
         Crate(5, 0.5f);
         Run(2);
+        Assert.Equal(100, player.health);
+        player.transform.position = new Vector3(4.5f, 0.5f, 0);
+        Run(1);
         Assert.Equal(0, player.health);
     }
 
