@@ -102,10 +102,12 @@ public class EnemyTests : Scene
         for (int i = 0; i < 3; i++) { Thread.Sleep(25); Run(1); }
         Assert.Equal(3, turret.transform.childCount);
         Time.timeScale = 0;
+        Run(1);
         Thread.Sleep(310);
         Run(1);
         Assert.Equal(3, turret.transform.childCount);
         Time.timeScale = 1;
+        Run(1);
         Thread.Sleep(310);
         Run(1);
         Assert.Equal(4, turret.transform.childCount);
@@ -129,6 +131,7 @@ public class EnemyTests : Scene
         Assert.True(v.x > 4);
         for (int i = 0; i < 3; i++) { Thread.Sleep(25); Run(1); }
         Time.timeScale = 0;
+        Run(1);
         Thread.Sleep(60);
         Run(1);
         Assert.Equal(3, Count("Bullet"));
