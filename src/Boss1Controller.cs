@@ -43,7 +43,7 @@ public class Boss1Controller : MonoBehaviour
 
     private Rigidbody2D rid;
     private Rigidbody2D bossrid;
-    private PlayerCon_V2 screept;
+    private PlayerCon_V2 playerscript;
     private SpriteRenderer spr;
     
     public GameObject bossObject;
@@ -55,7 +55,7 @@ public class Boss1Controller : MonoBehaviour
         starthealth = bosshealth;
 
         playerob = GameObject.Find("Player");
-        screept = playerob.GetComponent<PlayerCon_V2>();
+        playerscript = playerob.GetComponent<PlayerCon_V2>();
         boss = GetComponent<Transform>();
         player = GameObject.Find("Player").GetComponent<Transform>();
         // Example: stoptimer 3, pausetimer 1, delaytimer 2 gives a 6 second cycle, walking from 6
@@ -73,7 +73,7 @@ public class Boss1Controller : MonoBehaviour
     void Update()
     {
 
-        playerhealth = screept.health;
+        playerhealth = playerscript.health;
 
         // The sprite faces left by default, so flipX turns it to face right when not going left.
         if(goleft == false){

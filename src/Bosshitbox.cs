@@ -2,7 +2,7 @@ using UnityEngine;
 
 public class Bosshitbox : MonoBehaviour
 {
-    private Transform trans;
+    private Transform boss;
     private BoxCollider2D box;
     private Rigidbody2D rid;
 
@@ -19,7 +19,7 @@ public class Bosshitbox : MonoBehaviour
         box = GetComponent<BoxCollider2D>();
         rid = GameObject.Find("Player").GetComponent<Rigidbody2D>();
         // Depends on a scene object named "Boss Testing" and on one named "Player".
-        trans = GameObject.Find("Boss Testing").GetComponent<Transform>();
+        boss = GameObject.Find("Boss Testing").GetComponent<Transform>();
         
     }
 
@@ -27,7 +27,7 @@ public class Bosshitbox : MonoBehaviour
     void Update()
     {
         playerx = player.position.x;
-        bossx = trans.position.x;
+        bossx = boss.position.x;
         if(playerx < bossx){
             left = true;
         }

@@ -34,8 +34,8 @@ public class KingScript : MonoBehaviour
     private Rigidbody2D rBody;
     private Rigidbody2D playerBody;
     private Vector2 smallslime;
-    private float random;
-    private float random2;
+    private float randomX;
+    private float randomY;
 
     public int dmg;
 
@@ -156,9 +156,9 @@ public class KingScript : MonoBehaviour
             // Each child spawns offset from KingLoc by an integer x from -1 to 5 and y from 1 to
             // 8, since int Range excludes the upper bound.
             for(int i = 0; i < numspawn; i++){
-                random = Random.Range(-1,6);
-                random2 = Random.Range(1,9);
-                smallslime = new Vector2(KingLoc.transform.position.x + random, KingLoc.transform.position.y + random2);
+                randomX = Random.Range(-1,6);
+                randomY = Random.Range(1,9);
+                smallslime = new Vector2(KingLoc.transform.position.x + randomX, KingLoc.transform.position.y + randomY);
                 Spawn();
             }
             

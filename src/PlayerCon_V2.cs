@@ -81,7 +81,7 @@ public class PlayerCon_V2 : MonoBehaviour
     //falling platform
     bool falling;
     float fallcd = 0.2f;
-    PlatformEffector2D colfoll;
+    PlatformEffector2D fallEffector;
     public float timer;
 
     public float downcliptracks;
@@ -357,17 +357,17 @@ public class PlayerCon_V2 : MonoBehaviour
             isWalled = true;
         }
         if(col.gameObject.tag == "Fall_plat" && falling == true){
-            colfoll = col.GetComponent<PlatformEffector2D>();
+            fallEffector = col.GetComponent<PlatformEffector2D>();
             // A surface arc of -180 lets the player fall through the platform's effector.
-            colfoll.surfaceArc = -180;
+            fallEffector.surfaceArc = -180;
         }
     }
     void OnTriggerExit2D(Collider2D col){
         // Any trigger exit clears isWalled, even one that is not a wall.
         isWalled = false;
         if(col.gameObject.tag == "Fall_plat" && falling == true){
-            // Restores the arc on the colfoll saved while inside it.
-            colfoll.surfaceArc = 180;
+            // Restores the arc on the effector saved while inside it.
+            fallEffector.surfaceArc = 180;
             falling = false;
             downcliptracks = 0;
         }

@@ -10,14 +10,14 @@ public class Spikemovement : MonoBehaviour
     private float playerLocationY;
     private float counter;
     private float spikeLocationX;
-    private float spikeLocationy;
+    private float spikeLocationY;
     public int dmg;
     void Start()
     {
         player = GameObject.Find("Player");
         rid = player.GetComponent<Rigidbody2D>();
         spikeLocationX = transform.position.x;
-        spikeLocationy = transform.position.y;
+        spikeLocationY = transform.position.y;
     }
 
     // Update is called once per frame
@@ -28,7 +28,7 @@ public class Spikemovement : MonoBehaviour
         playerLocationY = player.transform.position.y;
         // Counter gates the pop so the spike rises only once, the first time the player comes
         // within 2 units on both axes.
-        if(counter == 0 && Mathf.Abs(playerLocationX - spikeLocationX) <= 2 && (Mathf.Abs(playerLocationY - spikeLocationy) <= 2)){
+        if(counter == 0 && Mathf.Abs(playerLocationX - spikeLocationX) <= 2 && (Mathf.Abs(playerLocationY - spikeLocationY) <= 2)){
             // Moves the place transform, not this object, so the stored spike coordinates stay at
             // the original position.
             place.Translate(0,0.8f,0);

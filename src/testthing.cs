@@ -9,7 +9,7 @@ public class Testthing : MonoBehaviour
     public GameObject obj;
     
     private Transform anchor;
-    private Transform platferm;
+    private Transform platformtrans;
     float anchorscalex;
     float anchorscaley;
 
@@ -18,7 +18,7 @@ public class Testthing : MonoBehaviour
     {
         platform = obj.transform.parent.gameObject;
         anchor = GetComponent<Transform>();
-        platferm = platform.GetComponent<Transform>();
+        platformtrans = platform.GetComponent<Transform>();
         anchorscalex = anchor.localScale.x;
         anchorscaley = anchor.localScale.y;
         anchor.localScale = new Vector2(1/anchorscalex, 1/anchorscaley);
