@@ -87,36 +87,23 @@ public class AimTurret : MonoBehaviour
 
     }
     void Shoot(){
-        GameObject temp = Instantiate(bullet, transform.position, transform.rotation);
+        GameObject newBullet = Instantiate(bullet, transform.position, transform.rotation);
 
-        temp.GetComponent<BulletScript>().SetSpeed(bulletSpeed);
-        temp.GetComponent<BulletScript>().range = bulletRange;
+        newBullet.GetComponent<BulletScript>().SetSpeed(bulletSpeed);
+        newBullet.GetComponent<BulletScript>().range = bulletRange;
 
         burstCounter++;
     }
     void Aim(float x, float y){
-    
-       float rotation = 0;
-       
-       {
-           float deltaY = y - turretY;
-           float deltaX = x - turretX;
-           
-           // Atan2 gives the angle from the turret to the player; for example deltaX 1, deltaY 1
-           // gives 45 degrees.
-           float Angle = Mathf.Atan2(deltaY, deltaX);
+       float deltaY = y - turretY;
+       float deltaX = x - turretX;
 
-           float finalAngle = Angle * Mathf.Rad2Deg;
+       // Atan2 gives the angle from the turret to the player; for example deltaX 1, deltaY 1
+       // gives 45 degrees.
+       float angle = Mathf.Atan2(deltaY, deltaX) * Mathf.Rad2Deg;
 
-           rotation = finalAngle;
-
-           
-
-       }
        // Rotates about z so the turret's local right axis points at the player.
-       this.transform.rotation = Quaternion.Euler(new Vector3(0,0,rotation));
-       
-
+       this.transform.rotation = Quaternion.Euler(new Vector3(0,0,angle));
     }
 
 }

@@ -23,8 +23,7 @@ public class Audiomanger : MonoBehaviour
 
        if (s.name == "pokeball") {
        // Playing "pokeball" stops whichever sound sits at index 5, so the array order matters.
-       Sound s2 = sounds[5];
-       s2.source.Stop();
+       sounds[5].source.Stop();
        }
     }
     

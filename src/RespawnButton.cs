@@ -7,8 +7,7 @@ public class RespawnButton : MonoBehaviour
     // Start is called before the first frame update
     void Start()
     {
-        Button btn = button.GetComponent<Button>();
-        btn.onClick.AddListener(Respawn);
+        button.onClick.AddListener(Respawn);
 
     }
 

@@ -90,13 +90,8 @@ public class TurretScript : MonoBehaviour
     /// Box test, not a circle: each axis checked separately against its own range, edges inclusive.
     /// </summary>
     private bool IsEntityClose(GameObject entity, float rangeX, float rangeY) {
-            bool result = false;
             float x = entity.transform.position.x - transform.position.x;
             float y = entity.transform.position.y - transform.position.y;
-            if (Math.Abs(x) <= rangeX && Math.Abs(y) <= rangeY) {
-                result = true;
-            }
-            return result;
-        
+            return Math.Abs(x) <= rangeX && Math.Abs(y) <= rangeY;
     }
 }
