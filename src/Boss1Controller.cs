@@ -151,7 +151,7 @@ public class Boss1Controller : MonoBehaviour
         if(otherthing.transform.tag == "Player"){
             chargestart = false;
             chargecounter = 0;
-            bossrid.velocity = new Vector2(0,0);
+            bossrid.velocity = Vector2.zero;
             if(goleft == true){
                 // Knockback away from the boss in its travel direction, with an upward component
                 // of 10.

@@ -67,10 +67,10 @@ public class KingScript : MonoBehaviour
             // repeated frames.
             if(rBody.velocity.x + speed <= speed + 3){
                 if(rBody.velocity.y + jumpHeight <= jumpHeight + 2){
-                rBody.AddForce(new Vector2(0,1) * jumpHeight, ForceMode2D.Impulse);
+                rBody.AddForce(Vector2.up * jumpHeight, ForceMode2D.Impulse);
                 // Horizontal impulse is speed times direction; speed's sign is flipped by layer 9
                 // contacts, which reverses travel.
-                rBody.AddForce(new Vector2(1, 0) * speed * direction, ForceMode2D.Impulse);
+                rBody.AddForce(Vector2.right * speed * direction, ForceMode2D.Impulse);
                 }
             }
         }

@@ -388,8 +388,8 @@ public class PlayerCon_V2 : MonoBehaviour
         if (damageTimer.ElapsedMilliseconds <= 0) {
             damageTimer.Start();
             rid.velocity = Vector2.zero;
-            rid.AddForce(new Vector2(0, 1) * knockbackHeight, ForceMode2D.Impulse);
-            rid.AddForce(new Vector2(1, 0) * knockbackSpeed * knockbackDirection, ForceMode2D.Impulse);
+            rid.AddForce(Vector2.up * knockbackHeight, ForceMode2D.Impulse);
+            rid.AddForce(Vector2.right * knockbackSpeed * knockbackDirection, ForceMode2D.Impulse);
             if (isDamaged == false) {
                 isDamaged = true;
                 health = health - dmg;

@@ -61,8 +61,8 @@ public class slime_script : MonoBehaviour
             // added while already moving fast.
             if(rBody.velocity.x + speed <= speed + 3){
                 if(rBody.velocity.y + jumpHeight <= jumpHeight + 2){
-                rBody.AddForce(new Vector2(0,1) * jumpHeight, ForceMode2D.Impulse);
-                rBody.AddForce(new Vector2(1, 0) * speed * direction, ForceMode2D.Impulse);
+                rBody.AddForce(Vector2.up * jumpHeight, ForceMode2D.Impulse);
+                rBody.AddForce(Vector2.right * speed * direction, ForceMode2D.Impulse);
                 }
             }
         }
